@@ -1,0 +1,64 @@
+using UnityEngine;
+using UnityEngine.UI;
+using System.Collections;
+
+public class ScrollViewPositionControl : MonoBehaviour
+{
+	public float m_verticalPosition;
+
+	private ScrollRect m_scrollRect;
+
+	private bool lerpingUp;
+
+	public float m_lerpTime = 5.0f;
+
+	private void Start ()
+	{
+		m_scrollRect = GetComponent<ScrollRect> ();
+	}
+
+	public void Up ()
+	{
+		// Each direction clears or sets the shared flag, so starting one ends the other's loop.
+		lerpingUp = true;
+		StartCoroutine (UpRoutine ());
+	}
+	
+	IEnumerator UpRoutine (){
+		float n_pos = m_scrollRect.verticalNormalizedPosition + m_verticalPosition;
+		if (n_pos > 1) {
+			n_pos = 1;
+		}
+		
+		// Stops 0.5% short because Lerp only approaches the target. For a target of 1 it stops at
+		// 0.995.
+		while (lerpingUp && m_scrollRect.verticalNormalizedPosition < n_pos - (n_pos * 0.005f)) {
+			m_scrollRect.verticalNormalizedPosition = Mathf.Lerp (m_scrollRect.verticalNormalizedPosition, n_pos,
+			                                                      Time.deltaTime * m_lerpTime);
+			yield return 0;
+		}
+
+	}
+
+	public void Down ()
+	{
+		lerpingUp = false;
+		StartCoroutine (DownRoutine ());
+	}
+	
+	IEnumerator DownRoutine (){
+		float n_pos = m_scrollRect.verticalNormalizedPosition - m_verticalPosition;
+		if (n_pos < 0) {
+			// Floored at 0.001 rather than 0, since with 0 the margin is zero and the loop would
+			// wait for exactly 0.
+			n_pos = 0.001f;
+		}
+		
+		while (!lerpingUp && m_scrollRect.verticalNormalizedPosition > n_pos + (n_pos * 0.005f)) {
+			m_scrollRect.verticalNormalizedPosition = Mathf.Lerp (m_scrollRect.verticalNormalizedPosition, n_pos,
+			                                                      Time.deltaTime * m_lerpTime);
+			yield return 0;
+		}
+		
+	}
+}
