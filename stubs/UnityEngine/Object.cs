@@ -75,6 +75,7 @@ namespace UnityEngine
 		}
 
 		public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
+		public T[] GetComponents<T>() => components.OfType<T>().ToArray();
 
 		public T GetComponentInChildren<T>()
 		{
@@ -108,7 +109,7 @@ namespace UnityEngine
 		public override string ToString() => name + " (" + GetType().FullName + ")";
 	}
 
-	public class Transform : Component
+	public class Transform : Component, IEnumerable
 	{
 		internal readonly List<Transform> children = new List<Transform>();
 		Transform mParent;
@@ -125,6 +126,8 @@ namespace UnityEngine
 				value?.children.Add(this);
 			}
 		}
+
+		public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
 	}
 
 	public class Behaviour : Component
