@@ -80,7 +80,7 @@ namespace Example
 				}
 				Engine.Frame(FrameTime);
 			}
-			catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException || e is NullReferenceException || e is OverflowException)
+			catch (Exception e)
 			{
 				Console.WriteLine("cannot follow '" + line + "': " + e.Message);
 			}
