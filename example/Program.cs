@@ -41,7 +41,8 @@ namespace Example
 				switch (words[0])
 				{
 					case "wait":
-						for (float t = 0; t < float.Parse(words[1], CultureInfo.InvariantCulture) - FrameTime / 2; t += FrameTime)
+						float seconds = float.Parse(words[1], CultureInfo.InvariantCulture);
+						for (float t = 0; t < seconds - FrameTime / 2; t += FrameTime)
 							Engine.Frame(FrameTime);
 						return;
 					case "touch":

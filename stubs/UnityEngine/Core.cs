@@ -57,7 +57,6 @@ namespace UnityEngine
 		internal static double now;
 		public static float deltaTime { get; internal set; }
 		public static int frameCount { get; internal set; }
-		public static float time => (float)now;
 	}
 
 	public static class Debug

@@ -15,16 +15,16 @@ namespace Vuforia
 		public enum Status { NOT_FOUND, DETECTED, TRACKED, EXTENDED_TRACKED }
 
 		readonly List<ITrackableEventHandler> handlers = new List<ITrackableEventHandler>();
+		Status status;
 		public string TrackableName;
-		public Status CurrentStatus { get; private set; }
 
 		public void RegisterTrackableEventHandler(ITrackableEventHandler handler) => handlers.Add(handler);
 
 		/// <summary>The host's call when the camera's view of this target changes.</summary>
 		public void ChangeStatus(Status newStatus)
 		{
-			var previous = CurrentStatus;
-			CurrentStatus = newStatus;
+			var previous = status;
+			status = newStatus;
 			foreach (var handler in handlers.ToArray())
 				handler.OnTrackableStateChanged(previous, newStatus);
 		}
