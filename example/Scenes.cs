@@ -88,12 +88,7 @@ namespace Example
 		{
 			Fade<FadeInOut>("Arrival", null, true, 1).changeDelay = 2;
 			var bar = Characters();
-			var button = Obj("MissionButton").AddComponent<MissionLlegadaButton>();
-			button._image = Img(button.gameObject, "mision1");
-			button._Sprite1 = button._image.sprite;
-			button._Sprite2 = Sprite("mision2");
-			button._close = Sprite("cerrar");
-			button.missionPanel = Panel("MissionPanel", "En que ano estamos?");
+			var button = MissionButton<MissionLlegadaButton>("En que ano estamos?");
 			button.animSync = Sync<InitAudioSync>("IntroSync", 10, true,
 				Entry(bar, "StartEncargadoLook", 0.5f), Entry(bar, "StartEncargadoTalk", 1), Entry(bar, "StartEncargadoEyebrown", 2),
 				Entry(bar, "StopEncargadoTalk", 5), Entry(button, "Blink", 6)).gameObject;
@@ -170,13 +165,8 @@ namespace Example
 
 		static void BuildTripUp()
 		{
-			var button = Obj("MissionButton").AddComponent<MissionZancadillaButton>();
-			button._image = Img(button.gameObject, "mision1");
-			button._Sprite1 = button._image.sprite;
-			button._Sprite2 = Sprite("mision2");
-			button._close = Sprite("cerrar");
+			var button = MissionButton<MissionZancadillaButton>("Quien le hizo la zancadilla?");
 			button.bg = Sprite("fondo");
-			button.missionPanel = Panel("MissionPanel", "Quien le hizo la zancadilla?");
 			var cartel = Obj("Cartel");
 			button.cartelAnim = cartel.AddComponent<Animator>();
 			Source(cartel, "recuerdo", 3);
@@ -201,13 +191,8 @@ namespace Example
 		static void BuildExchange()
 		{
 			var bar = Characters();
-			var button = Obj("MissionButton").AddComponent<MissionHumanitarianExchangeButton>();
-			button._image = Img(button.gameObject, "mision1");
-			button._Sprite1 = button._image.sprite;
-			button._Sprite2 = Sprite("mision2");
-			button._close = Sprite("cerrar");
+			var button = MissionButton<MissionHumanitarianExchangeButton>("Quien cambio las cartas?");
 			button.canc = bar;
-			button.missionPanel = Panel("MissionPanel", "Quien cambio las cartas?");
 			button.cartel = Img(Obj("Cartel"), "cartel").gameObject;
 			button.london = Img(Obj("London", null, false), "londres").gameObject;
 			button.elevatorLights = Obj("ElevatorLights");
@@ -310,6 +295,19 @@ namespace Example
 			d.startAutomatically = startAutomatically;
 			d.startDelay = startDelay;
 			return fade;
+		}
+
+		/// <summary>A mission's blinking button and its panel: the three missions' buttons share these fields.</summary>
+		static T MissionButton<T>(string question) where T : AudioSyncActor
+		{
+			var button = Obj("MissionButton").AddComponent<T>();
+			dynamic d = button;
+			d._image = Img(button.gameObject, "mision1");
+			d._Sprite1 = d._image.sprite;
+			d._Sprite2 = Sprite("mision2");
+			d._close = Sprite("cerrar");
+			d.missionPanel = Panel("MissionPanel", question);
+			return button;
 		}
 
 		static T Sync<T>(string name, float seconds, bool startAutomatically, params ActorData[] actors) where T : AudioSync
