@@ -66,7 +66,7 @@ namespace Example
 						Input.deviceOrientation = Enum.Parse<DeviceOrientation>(words[1]);
 						break;
 					case "cameras":
-						WebCamTexture.devices = words.Skip(1).Select(n => new WebCamDevice(n, n.StartsWith("front"))).ToArray();
+						WebCamTexture.devices = words.Skip(1).Select(ListedCamera).ToArray();
 						break;
 					case "screen":
 						Screen.width = int.Parse(words[1]);
@@ -85,6 +85,15 @@ namespace Example
 			{
 				Console.WriteLine("cannot follow '" + line + "': " + e.Message);
 			}
+		}
+
+		/// <summary>A camera listed as name, or name:WIDTHxHEIGHT for one that gives only that size.</summary>
+		static WebCamDevice ListedCamera(string word)
+		{
+			var parts = word.Split(':', 'x');
+			return parts.Length == 3
+				? new WebCamDevice(parts[0], parts[0].StartsWith("front"), int.Parse(parts[1]), int.Parse(parts[2]))
+				: new WebCamDevice(word, word.StartsWith("front"));
 		}
 
 		/// <summary>A UI event, as a button or event trigger sends it: Object.Method with an optional argument.</summary>

@@ -57,8 +57,9 @@ public class DevCamController : MonoBehaviour {
     void MyOrientationChangeCode(DeviceOrientation orientation)
     {
         // Front-facing cameras get a negative X scale so the preview is mirrored. 16:12 keeps the
-        // 4:3 shape of the requested 1024x768.
-        transform.localScale = devices[device].isFrontFacing ? new Vector3(-16, 12, 1) : new Vector3(16, 12, 1);
+        // 4:3 shape of the requested 1024x768. With no camera started there is nothing to mirror.
+        if (device < devices.Length)
+            transform.localScale = devices[device].isFrontFacing ? new Vector3(-16, 12, 1) : new Vector3(16, 12, 1);
     }
 	
     /// <summary>
@@ -144,6 +145,9 @@ public class DevCamController : MonoBehaviour {
         {
 
             Debug.Log("Camera res over 100");
+            // The old feed is stopped and kept, so that it is the one destroyed below.
+            Texture t = webcamTexture;
+            webcamTexture.Stop();
             webcamTexture = new WebCamTexture(cameraSelected, 1024, 768);
             initWebCam();
 
@@ -152,7 +156,6 @@ public class DevCamController : MonoBehaviour {
 
             if (renderObject != null)
             {
-                Texture t = renderObject.GetComponent<Renderer>().material.mainTexture;
                 renderObject.GetComponent<Renderer>().material.mainTexture = webcamTexture;
                 Destroy(t);
             }
@@ -257,8 +260,8 @@ public class DevCamController : MonoBehaviour {
 
     /// <summary>
     /// Waits for end of frame so the capture reads a finished frame. Renders at 2048x1536, also
-    /// 4:3. Afterwards the camera's target texture, rect and RenderTexture.active are put back on
-    /// every path.
+    /// 4:3. Afterwards the camera's target texture, rect and RenderTexture.active are put back and
+    /// the temporary render texture is released on every path.
     /// </summary>
     System.Collections.IEnumerator SaveAndShareAndroid()
     {
@@ -276,7 +279,6 @@ public class DevCamController : MonoBehaviour {
         screenshotCamera.rect = r0;
 
 
-        Texture2D texture = new Texture2D(l_width, l_height, TextureFormat.RGB24, false);
         screenshotCamera.Render();
 
         Rect l_aux = new Rect(0f, 0f, l_width, l_height);
@@ -284,6 +286,7 @@ public class DevCamController : MonoBehaviour {
         // restore below runs.
         if (Screen.width > 600 && Screen.height > 400)
         {
+            Texture2D texture = new Texture2D(l_width, l_height, TextureFormat.RGB24, false);
             // ReadPixels copies from RenderTexture.active, which is rendert at this point.
             texture.ReadPixels(l_aux, 0, 0);
             texture.Apply();
@@ -341,6 +344,7 @@ public class DevCamController : MonoBehaviour {
         RenderTexture.active = rt;
         screenshotCamera.targetTexture = rt;
         screenshotCamera.rect = viewPort;
+        RenderTexture.ReleaseTemporary(rendert);
 
     }
 

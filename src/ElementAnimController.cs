@@ -18,10 +18,12 @@ public class ElementAnimController : AudioSyncActor {
 	}
 
 	/// <summary>
-	/// The loop ends only after StopAnim clears _animate and the current wait has elapsed.
+	/// The loop ends only after StopAnim clears _animate and the current wait has elapsed. A new
+	/// StartAnim replaces a loop still running.
 	/// </summary>
 	public void StartAnim(){
 		_animate = true;
+		StopAllCoroutines();
 		StartCoroutine(DoFadeOut());
 	}
 

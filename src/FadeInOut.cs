@@ -35,6 +35,8 @@ public class FadeInOut : AudioSyncActor
 			_canFade = true;
 
 		gameObject.SetActive(true);
+		// A cycle still running is replaced, so it cannot hide the panel during this one.
+		StopAllCoroutines();
 		StartCoroutine(DoFadeIn());
 	}
 	

@@ -32,8 +32,14 @@ public class LlegadaController : MonoBehaviour
     public void HandleButton(bool correct)
     {
         print("correct answer? " + correct);
+        // The right answer clears enable, so the time machine starts once.
+        if (!enable)
+        {
+            return;
+        }
         if (correct)
         {
+            enable = false;
             // One AudioSource plays both sounds, so the clip is swapped before each Play.
             audioSrc.clip = good;
             audioSrc.Play();

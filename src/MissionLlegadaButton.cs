@@ -6,8 +6,7 @@ using System.Collections.Generic;
 using UnityEngine.SceneManagement;
 
 /// <summary>
-/// _blink starts true and DoBlink sets it back to true on exit. Each Blink call loops until the
-/// next OnClick clears it.
+/// Each Blink call sets _blink and loops until the next OnClick clears it.
 /// </summary>
 public class MissionLlegadaButton : AudioSyncActor, IEventListener {
 
@@ -62,8 +61,6 @@ public class MissionLlegadaButton : AudioSyncActor, IEventListener {
         {
             missionPanel.GetComponent<FadeOut>().Hide();
             _image.sprite = _Sprite1;
-            // Closing re-arms _blink so a later Blink call loops again.
-            _blink = true;
         }
         else
         {
@@ -78,6 +75,7 @@ public class MissionLlegadaButton : AudioSyncActor, IEventListener {
     public void Blink()
     {
         print("Blink " + _blink);
+        _blink = true;
         StartCoroutine(DoBlink());
     }
 
@@ -98,7 +96,6 @@ public class MissionLlegadaButton : AudioSyncActor, IEventListener {
         {
             _image.sprite = _Sprite1;
         }
-        _blink = true;
     }
 
     public void Reset()

@@ -11,7 +11,7 @@ public class MissionTests : Play
 		Load("Llegada");
 		Do("wait 6.2");
 		Assert.Equal("mision2", Sprite("MissionButton"));
-		Do("MissionButton.OnClick", "wait 2.5");
+		Do("MissionButton.Reset", "wait 6.2", "MissionButton.OnClick", "wait 2.5");
 		Assert.Equal("cerrar", Sprite("MissionButton"));
 		Do("Trivia.OnNextClick", "Trivia.OnNextClick", "Trivia.OnNextClick", "Trivia.OnNextClick");
 		Assert.True(Find("Answer3").activeSelf);

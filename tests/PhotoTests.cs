@@ -30,6 +30,18 @@ public class PhotoTests : Play
 	}
 
 	[Fact]
+	public void ACameraBelowTheRequestedSizeIsRestartedOnANewFeed()
+	{
+		Load("Foto");
+		var feed = (WebCamTexture)Get<Renderer>("Preview").material.mainTexture;
+		Do("cameras back:640x480 front", "wait 1");
+		var restarted = (WebCamTexture)Get<Renderer>("Preview").material.mainTexture;
+		Assert.NotSame(feed, restarted);
+		Assert.False(feed.isPlaying);
+		Assert.True(restarted && restarted.isPlaying);
+	}
+
+	[Fact]
 	public void ASavedCameraPastTheListStartsNoneUntilChangeCamWraps()
 	{
 		PlayerPrefs.SetInt("Device", 5);
@@ -65,6 +77,7 @@ public class PhotoTests : Play
 		Assert.Contains("EXTRA_SUBJECT, Recuerdo", printed);
 		Assert.Contains("EXTRA_STREAM, android.net.Uri", printed);
 		Assert.Contains(".startActivity(", printed);
+		Assert.Equal(0, RenderTexture.temporaries);
 	}
 
 	[Fact]

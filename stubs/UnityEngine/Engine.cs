@@ -72,10 +72,10 @@ namespace UnityEngine
 					Send(inv.owner, inv.method);
 				}
 			foreach (var co in coroutines.ToList())
-				if (!co.endOfFrame && co.frame < Time.frameCount && co.due <= Time.now)
+				if (!co.endOfFrame && co.frame < Time.frameCount && co.due <= Time.now && coroutines.Contains(co))
 					Step(co);
 			foreach (var co in coroutines.ToList())
-				if (co.endOfFrame)
+				if (co.endOfFrame && coroutines.Contains(co))
 					Step(co);
 			if (pendingScene != null)
 				LoadScene(pendingScene);

@@ -128,6 +128,8 @@ namespace UnityEngine
 	public class RenderTexture : Texture
 	{
 		public static RenderTexture active;
+		/// <summary>How many temporaries are handed out and not yet released, for the host to check.</summary>
+		public static int temporaries { get; private set; }
 		internal readonly byte[] pixels;
 
 		RenderTexture(int width, int height)
@@ -137,7 +139,13 @@ namespace UnityEngine
 			pixels = new byte[width * height * 3];
 		}
 
-		public static RenderTexture GetTemporary(int width, int height, int depthBuffer) => new RenderTexture(width, height);
+		public static RenderTexture GetTemporary(int width, int height, int depthBuffer)
+		{
+			temporaries++;
+			return new RenderTexture(width, height);
+		}
+
+		public static void ReleaseTemporary(RenderTexture temp) => temporaries--;
 	}
 
 	public class Camera : Behaviour
@@ -161,15 +169,22 @@ namespace UnityEngine
 	{
 		public string name { get; }
 		public bool isFrontFacing { get; }
+		/// <summary>The size this camera gives whatever is requested; 0 where it gives the requested one.</summary>
+		internal readonly int width, height;
 
-		public WebCamDevice(string name, bool isFrontFacing)
+		public WebCamDevice(string name, bool isFrontFacing, int width = 0, int height = 0)
 		{
 			this.name = name;
 			this.isFrontFacing = isFrontFacing;
+			this.width = width;
+			this.height = height;
 		}
 	}
 
-	/// <summary>A camera feed: it plays when its device is among those the host lists; no frames are read.</summary>
+	/// <summary>
+	/// A camera feed: it plays when its device is among those the host lists; no frames are read. As on
+	/// a phone, its size is 16x16 until the frame after Play, then its device's own size, if it has one.
+	/// </summary>
 	public class WebCamTexture : Texture
 	{
 		public static WebCamDevice[] devices = new WebCamDevice[0];
@@ -177,6 +192,7 @@ namespace UnityEngine
 		public int requestedWidth, requestedHeight;
 		public float requestedFPS;
 		public bool isPlaying { get; private set; }
+		int playFrame;
 
 		public WebCamTexture(int requestedWidth, int requestedHeight) : this(null, requestedWidth, requestedHeight) { }
 
@@ -187,11 +203,20 @@ namespace UnityEngine
 			this.requestedHeight = requestedHeight;
 		}
 
-		public override int width => isPlaying ? requestedWidth : 16;
-		public override int height => isPlaying ? requestedHeight : 16;
+		public override int width => Size(requestedWidth, d => d.width);
+		public override int height => Size(requestedHeight, d => d.height);
+
+		int Size(int requested, System.Func<WebCamDevice, int> own)
+		{
+			if (!isPlaying || Time.frameCount <= playFrame)
+				return 16;
+			int size = own(System.Array.Find(devices, d => d.name == deviceName));
+			return size > 0 ? size : requested;
+		}
 
 		public void Play()
 		{
+			playFrame = Time.frameCount;
 			isPlaying = System.Array.Exists(devices, d => d.name == deviceName);
 			if (!isPlaying)
 				Debug.LogError("Cannot find webcam device " + deviceName + ".");

@@ -154,6 +154,8 @@ namespace UnityEngine
 			return co;
 		}
 
+		public void StopAllCoroutines() => Engine.coroutines.RemoveAll(c => c.owner == this);
+
 		public void Invoke(string methodName, float time) => InvokeRepeating(methodName, time, -1f);
 
 		public void InvokeRepeating(string methodName, float time, float repeatRate) =>
