@@ -72,10 +72,10 @@ namespace UnityEngine
 					Send(inv.owner, inv.method);
 				}
 			foreach (var co in coroutines.ToList())
-				if (!co.endOfFrame && co.frame < Time.frameCount && co.due <= Time.now && coroutines.Contains(co))
+				if (!co.endOfFrame && co.frame < Time.frameCount && co.due <= Time.now)
 					Step(co);
 			foreach (var co in coroutines.ToList())
-				if (co.endOfFrame && coroutines.Contains(co))
+				if (co.endOfFrame)
 					Step(co);
 			if (pendingScene != null)
 				LoadScene(pendingScene);
@@ -158,6 +158,8 @@ namespace UnityEngine
 
 		internal static void Step(Coroutine co)
 		{
+			if (!coroutines.Contains(co))
+				return;
 			bool more;
 			try { more = co.routine.MoveNext(); }
 			catch (Exception e) { Debug.LogException(e); more = false; }
