@@ -24,7 +24,7 @@ public class DevCamController : MonoBehaviour {
     /// Full viewport in normalized coordinates, so the screenshot camera fills the whole temporary
     /// render texture.
     /// </summary>
-    private Rect r0 = new Rect(0f, 0f, 1f, 1f);
+    private Rect fullViewport = new Rect(0f, 0f, 1f, 1f);
     public Texture2D[] backgrounds;
     private int foregroundIndex;
     private WebCamDevice[] devices;
@@ -51,10 +51,10 @@ public class DevCamController : MonoBehaviour {
         initWebCam();
         renderObjectMat = renderObject.GetComponent<Renderer>().material;
         // Removed again in Stop and OnApplicationQuit.
-        DeviceChange.OnOrientationChange += MyOrientationChangeCode;
+        DeviceChange.OnOrientationChange += HandleOrientationChange;
 	}
 
-    void MyOrientationChangeCode(DeviceOrientation orientation)
+    void HandleOrientationChange(DeviceOrientation orientation)
     {
         // Front-facing cameras get a negative X scale so the preview is mirrored. 16:12 keeps the
         // 4:3 shape of the requested 1024x768. With no camera started there is nothing to mirror.
@@ -83,8 +83,6 @@ public class DevCamController : MonoBehaviour {
                 webcamTexture.requestedWidth = cameraWidth;
                 webcamTexture.requestedHeight = cameraHeight;
                 webcamTexture.requestedFPS = cameraFPS;
-
-                DeviceOrientation orientation = Input.deviceOrientation;
 
                 transform.localScale = devices[device].isFrontFacing ? new Vector3(-16, 12, 1) : new Vector3(16, 12, 1);
             }
@@ -146,9 +144,9 @@ public class DevCamController : MonoBehaviour {
 
             Debug.Log("Camera res over 100");
             // The old feed is stopped and kept, so that it is the one destroyed below.
-            Texture t = webcamTexture;
+            Texture oldFeed = webcamTexture;
             webcamTexture.Stop();
-            webcamTexture = new WebCamTexture(cameraSelected, 1024, 768);
+            webcamTexture = new WebCamTexture(cameraSelected, cameraWidth, cameraHeight);
             initWebCam();
 
             Debug.Log(cameraSelected);
@@ -157,7 +155,7 @@ public class DevCamController : MonoBehaviour {
             if (renderObject != null)
             {
                 renderObject.GetComponent<Renderer>().material.mainTexture = webcamTexture;
-                Destroy(t);
+                Destroy(oldFeed);
             }
 
         }
@@ -180,13 +178,13 @@ public class DevCamController : MonoBehaviour {
     public void Stop()
     {
         print("Stop Camera");
-        DeviceChange.OnOrientationChange -= MyOrientationChangeCode;
+        DeviceChange.OnOrientationChange -= HandleOrientationChange;
         webcamTexture.Stop();
     }
 
     void OnApplicationQuit()
     {
-        DeviceChange.OnOrientationChange -= MyOrientationChangeCode;
+        DeviceChange.OnOrientationChange -= HandleOrientationChange;
         webcamTexture.Stop();
     }
 
@@ -269,26 +267,26 @@ public class DevCamController : MonoBehaviour {
 
         int l_width = 2048;// Size of the texture to take the screenshot
         int l_height = 1536;
-        RenderTexture rt = screenshotCamera.targetTexture;
+        RenderTexture previousTarget = screenshotCamera.targetTexture;
         Rect viewPort = screenshotCamera.rect;
 
-        RenderTexture rendert = RenderTexture.GetTemporary(l_width, l_height, 24);
+        RenderTexture temporaryTarget = RenderTexture.GetTemporary(l_width, l_height, 24);
 
-        RenderTexture.active = rendert;
-        screenshotCamera.targetTexture = rendert;
-        screenshotCamera.rect = r0;
+        RenderTexture.active = temporaryTarget;
+        screenshotCamera.targetTexture = temporaryTarget;
+        screenshotCamera.rect = fullViewport;
 
 
         screenshotCamera.Render();
 
-        Rect l_aux = new Rect(0f, 0f, l_width, l_height);
+        Rect l_captureRect = new Rect(0f, 0f, l_width, l_height);
         // Saving and sharing happen only on screens larger than 600x400. Otherwise only the
         // restore below runs.
         if (Screen.width > 600 && Screen.height > 400)
         {
             Texture2D texture = new Texture2D(l_width, l_height, TextureFormat.RGB24, false);
-            // ReadPixels copies from RenderTexture.active, which is rendert at this point.
-            texture.ReadPixels(l_aux, 0, 0);
+            // ReadPixels copies from RenderTexture.active, which is temporaryTarget at this point.
+            texture.ReadPixels(l_captureRect, 0, 0);
             texture.Apply();
             byte[] bytes = texture.EncodeToPNG();
             Destroy(texture);
@@ -341,10 +339,10 @@ public class DevCamController : MonoBehaviour {
             currentActivity.Call("startActivity", jChooser);
         }
 
-        RenderTexture.active = rt;
-        screenshotCamera.targetTexture = rt;
+        RenderTexture.active = previousTarget;
+        screenshotCamera.targetTexture = previousTarget;
         screenshotCamera.rect = viewPort;
-        RenderTexture.ReleaseTemporary(rendert);
+        RenderTexture.ReleaseTemporary(temporaryTarget);
 
     }
 
