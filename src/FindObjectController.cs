@@ -117,7 +117,7 @@ public class FindObjectController  : MonoBehaviour, IEventListener {
 	
 	public void ClosePanels()
 	{
-		IncrementElemet();
+		IncrementElement();
 		back.SetActive(false);
 		morralQuestion.SetActive(false);
 		cuadernoQuestion.SetActive(false);
@@ -140,7 +140,7 @@ public class FindObjectController  : MonoBehaviour, IEventListener {
 	/// At 2, finalPanel needs FadeIn on itself and AsyncSceneLoaderOnEnable in a child. Below 2,
 	/// the background music that stopped when the item was found starts again.
 	/// </summary>
-	void IncrementElemet()
+	void IncrementElement()
 	{
 		collectedElements++;
 		collectedElementsTxt.text = collectedElements + "/2" ;

@@ -25,15 +25,15 @@ public class ScrollViewPositionControl : MonoBehaviour
 	}
 	
 	IEnumerator UpRoutine (){
-		float n_pos = m_scrollRect.verticalNormalizedPosition + m_verticalPosition;
-		if (n_pos > 1) {
-			n_pos = 1;
+		float targetPosition = m_scrollRect.verticalNormalizedPosition + m_verticalPosition;
+		if (targetPosition > 1) {
+			targetPosition = 1;
 		}
 		
 		// Stops 0.5% short because Lerp only approaches the target. For a target of 1 it stops at
 		// 0.995.
-		while (lerpingUp && m_scrollRect.verticalNormalizedPosition < n_pos - (n_pos * 0.005f)) {
-			m_scrollRect.verticalNormalizedPosition = Mathf.Lerp (m_scrollRect.verticalNormalizedPosition, n_pos,
+		while (lerpingUp && m_scrollRect.verticalNormalizedPosition < targetPosition - (targetPosition * 0.005f)) {
+			m_scrollRect.verticalNormalizedPosition = Mathf.Lerp (m_scrollRect.verticalNormalizedPosition, targetPosition,
 			                                                      Time.deltaTime * m_lerpTime);
 			yield return 0;
 		}
@@ -47,15 +47,15 @@ public class ScrollViewPositionControl : MonoBehaviour
 	}
 	
 	IEnumerator DownRoutine (){
-		float n_pos = m_scrollRect.verticalNormalizedPosition - m_verticalPosition;
-		if (n_pos < 0) {
+		float targetPosition = m_scrollRect.verticalNormalizedPosition - m_verticalPosition;
+		if (targetPosition < 0) {
 			// Floored at 0.001 rather than 0, since with 0 the margin is zero and the loop would
 			// wait for exactly 0.
-			n_pos = 0.001f;
+			targetPosition = 0.001f;
 		}
 		
-		while (!lerpingUp && m_scrollRect.verticalNormalizedPosition > n_pos + (n_pos * 0.005f)) {
-			m_scrollRect.verticalNormalizedPosition = Mathf.Lerp (m_scrollRect.verticalNormalizedPosition, n_pos,
+		while (!lerpingUp && m_scrollRect.verticalNormalizedPosition > targetPosition + (targetPosition * 0.005f)) {
+			m_scrollRect.verticalNormalizedPosition = Mathf.Lerp (m_scrollRect.verticalNormalizedPosition, targetPosition,
 			                                                      Time.deltaTime * m_lerpTime);
 			yield return 0;
 		}
