@@ -90,10 +90,11 @@ namespace Example
 		/// <summary>A camera listed as name, or name:WIDTHxHEIGHT for one that gives only that size.</summary>
 		static WebCamDevice ListedCamera(string word)
 		{
-			var parts = word.Split(':', 'x');
-			return parts.Length == 3
-				? new WebCamDevice(parts[0], parts[0].StartsWith("front"), int.Parse(parts[1]), int.Parse(parts[2]))
-				: new WebCamDevice(word, word.StartsWith("front"));
+			var parts = word.Split(':');
+			if (parts.Length == 1)
+				return new WebCamDevice(word, word.StartsWith("front"));
+			var size = parts[1].Split('x');
+			return new WebCamDevice(parts[0], parts[0].StartsWith("front"), int.Parse(size[0]), int.Parse(size[1]));
 		}
 
 		/// <summary>A UI event, as a button or event trigger sends it: Object.Method with an optional argument.</summary>
